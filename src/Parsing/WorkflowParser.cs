@@ -15,6 +15,7 @@ using System.Xml.Linq;
 using System.Linq;
 using WorkflowRunner.Service.Domain;
 using WorkflowRunner.Service.WorkflowRunService;
+using WorkflowRunner.Service.log4net;
 using log4net;
 
 namespace WorkflowRunner.Service.Parsing
