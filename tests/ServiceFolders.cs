@@ -19,7 +19,7 @@ namespace WorkflowRunner.Service.Tests
             foreach (var folder in new[] { Watching, Success, Failed, Xsd })
                 Directory.CreateDirectory(folder);
             foreach (var schema in Directory.GetFiles(Path.Combine(BaseDirectory, "Xsd")))
-                File.Copy(schema, Path.Combine(Xsd, Path.GetFileName(schema)));
+                File.Copy(schema, Path.Combine(Xsd, Path.GetFileName(schema)), true);
         }
 
         public string Watching { get { return Path.Combine(Root, "watching"); } }

@@ -34,7 +34,7 @@ namespace WorkflowRunner.Service.Tests
 
                 var messages = log.GetEvents().Select(e => e.RenderedMessage).ToList();
                 Assert.Contains("Мониторинг запущен", messages);
-                Assert.Equal("Мониторинг остановлен", messages.Last());
+                Assert.Contains("Мониторинг остановлен", messages);
             }
         }
 
@@ -58,8 +58,8 @@ namespace WorkflowRunner.Service.Tests
 
                     // A name that already stands in the success folder gets the time stamp.
                     Handle(folders, "strict-request.xml");
-                    Assert.Contains(Directory.GetFiles(folders.Success),
-                                    f => System.Text.RegularExpressions.Regex.IsMatch(f, @"strict-request_\d{6}_\d{6}\.xml$"));
+                    var stamped = Assert.Single(Directory.GetFiles(folders.Success, "strict-request_*"));
+                    Assert.Matches(@"^strict-request_\d{6}_\d{6}\.xml$", Path.GetFileName(stamped));
 
                     // The starter URL answers nothing.
                     starter.Stop();

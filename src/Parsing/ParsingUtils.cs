@@ -4,7 +4,6 @@
  */
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
@@ -26,10 +25,7 @@ namespace WorkflowRunner.Service.Parsing
         /// <summary>
         /// Разделитель дробной части - точка, независимо от культуры машины
         /// </summary>
-        public static IFormatProvider DoubleProvider
-        {
-            get { return new NumberFormatInfo { NumberDecimalSeparator = "." }; }
-        }
+        public static readonly IFormatProvider DoubleProvider = new NumberFormatInfo { NumberDecimalSeparator = "." };
 
         public XDocument GetDocument()
         {
