@@ -50,7 +50,9 @@ namespace WorkflowRunner.Service.Tests
                 try
                 {
                     Handle(folders, "strict-request.xml");
-                    Assert.True(File.Exists(Path.Combine(folders.Success, "strict-request.xml")));
+                    // The file moves byte for byte.
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(ServiceFolders.BaseDirectory, "examples", "strict-request.xml")),
+                                 File.ReadAllBytes(Path.Combine(folders.Success, "strict-request.xml")));
                     var run = starterOutput.ToString();
                     Assert.StartsWith("Run 1: workflow 'Согласование договора', user 'admin', password 'secret', token '4f6c2a'", run);
                     Assert.Contains("  Sum = 1200.5", run);

@@ -312,15 +312,14 @@ namespace WorkflowRunner.Service.Parsing
 
         private WebData[] GetBlockVariableItems(XElement element)
         {
-            var items = new WebData[element.Elements().Count()];
+            var items = new WebData[element.Elements(XName.Get("item", nameSpace)).Count()];
             var blockItems = element.Elements(XName.Get("item", nameSpace)).ToArray();
 
             // A block with no item children returns null, not an empty array.
             if (!blockItems.Any())
                 return null;
 
-            // Row i is the i-th item parsed in strict mode. The loop runs to the total child
-            // count, so every child of a block must be an item element.
+            // Row i is the i-th item parsed in strict mode; other children of the block are skipped.
             for (var i = 0; i < items.Length; i++)
                 items[i] = ParseStrictElements(blockItems[i]);
 

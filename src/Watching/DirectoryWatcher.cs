@@ -165,7 +165,10 @@ namespace WorkflowRunner.Service.Watching {
 
                 // Копируем содержимое файла в новую директорию.
                 stream.Seek(0, SeekOrigin.Begin);
-                File.WriteAllText(newFilePath, new StreamReader(stream, Encoding.Default).ReadToEnd(), Encoding.Default);
+                using (var copy = File.Create(newFilePath))
+                {
+                    stream.CopyTo(copy);
+                }
 
                 // Создаем файл с описанием ошибки (если требуется)
                 if (!success)

@@ -22,8 +22,10 @@ namespace WorkflowRunner.Service.log4net
             {
                 EventLog.CreateEventSource("WorkflowRunner.Service", @"Application");
             }
-            var myLog = new EventLog { Source = "WorkflowRunner.Service" };
-            myLog.WriteEntry(message, type);
+            using (var myLog = new EventLog { Source = "WorkflowRunner.Service" })
+            {
+                myLog.WriteEntry(message, type);
+            }
         }
     }
 }
