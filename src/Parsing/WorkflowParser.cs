@@ -312,8 +312,8 @@ namespace WorkflowRunner.Service.Parsing
 
         private WebData[] GetBlockVariableItems(XElement element)
         {
-            var items = new WebData[element.Elements(XName.Get("item", nameSpace)).Count()];
             var blockItems = element.Elements(XName.Get("item", nameSpace)).ToArray();
+            var items = new WebData[blockItems.Length];
 
             // A block with no item children returns null, not an empty array.
             if (!blockItems.Any())
