@@ -7,6 +7,7 @@ using System.Text;
 using WorkflowRunner.Service.Domain;
 using WorkflowRunner.Service.Parsing;
 using WorkflowRunner.Service.WorkflowRunService;
+using WorkflowRunner.Service.log4net;
 using log4net;
 using System.Xml.Linq;
 
@@ -79,11 +80,11 @@ namespace WorkflowRunner.Service.Watching {
         {
             lock (this)
             {
-                Log.InfoFormat("Получение списка XML документов");
+                Log.InfoFormat(Messages.GET_XML_DOCUMENTS_LIST);
                 var content = configurationSettings.ContentProvider.GetItems;
                 if (!content.Any())
                 {
-                    Log.InfoFormat("Нет XML документов для обработки");
+                    Log.InfoFormat(Messages.NO_XML_DOCUMENTS_FOR_PROCESSING);
                 }
 
                 foreach (var item in content)
@@ -98,13 +99,13 @@ namespace WorkflowRunner.Service.Watching {
         /// </summary>
         private void HandleFile(IContentItem item)
         {
-            Log.InfoFormat("Запуск обработки файла '{0}'", item.Name);
+            Log.InfoFormat(Messages.START_HANDLING_FILE, item.Name);
 
             using (Stream stream = item.GetStream())
             {
                 try
                 {
-                    Log.InfoFormat("Загрузка XML документа");
+                    Log.InfoFormat(Messages.LOADING_XML_DOCUMENT);
                     var xdoc = XDocument.Load(new StreamReader(stream, Encoding.Default));
 
                     // Открытие документа
@@ -112,10 +113,10 @@ namespace WorkflowRunner.Service.Watching {
                     var nameSpace = parserUtils.ValidateWithSchemas(Directory.GetFiles(configurationSettings.XsdDir));
                     if (nameSpace == null)
                     {
-                        throw new Exception(string.Format("XML документ '{0}' не соответствует ни одной XSD схеме", item.Name));
+                        throw new Exception(string.Format(Messages.XML_DOCUMENT_DOES_NOT_CORRESPOND, item.Name));
                     }
 
-                    Log.InfoFormat("Файл '{0}' правильный", item.Name); // Для логов!
+                    Log.InfoFormat(Messages.FILE_IS_VALID, item.Name); // Для логов!
 
                     // Обработка файла
                     HandleWorkflow(parserUtils, nameSpace.TargetNamespace);
@@ -125,12 +126,12 @@ namespace WorkflowRunner.Service.Watching {
                 }
                 catch (System.Xml.Schema.XmlSchemaValidationException exception)
                 {
-                    Log.ErrorFormat("Ошибка в XML документе, '{0}'", exception);
+                    Log.ErrorFormat(Messages.ERROR_IN_XML_DOCUMENT, exception);
                     this.MoveFile(item, stream, configurationSettings.FailedDir, false, exception);
                 }
                 catch (UnauthorizedAccessException exception)
                 {
-                    Log.ErrorFormat("Нет прав доступа к директории '{0}', '{1}'",
+                    Log.ErrorFormat(Messages.NO_ACCESS_RIGHTS_TO_THE_DIRECTORY,
                                     configurationSettings.XsdDir, exception);
                 }
                 catch (EndpointNotFoundException exception)
@@ -151,16 +152,16 @@ namespace WorkflowRunner.Service.Watching {
                 }
             }
 
-            Log.InfoFormat("Завершение обработки файла '{0}'", item.Name);
+            Log.InfoFormat(Messages.END_HANDLING_FILE, item.Name);
         }
 
         private void MoveFile(IContentItem item, Stream stream, string dir, bool success, Exception exception)
         {
-            Log.InfoFormat("Перемещаем файл '{0}' в директорию '{1}'", item.Name, dir);
+            Log.InfoFormat(Messages.MOVE_FILE_IN_DIR, item.Name, dir);
 
             try
             {
-                Log.InfoFormat("Создаем файл '{0}' в директории '{1}'", item.Name, dir);
+                Log.InfoFormat(Messages.CREATE_FILE, item.Name, dir);
                 var newFilePath = GetPathForMove(item.Name, dir);
 
                 // Копируем содержимое файла в новую директорию.
@@ -173,7 +174,7 @@ namespace WorkflowRunner.Service.Watching {
                 // Создаем файл с описанием ошибки (если требуется)
                 if (!success)
                 {
-                    Log.InfoFormat("Создаем файл ошибки '{0}'", item.Name + ".error");
+                    Log.InfoFormat(Messages.CREATE_FILE_ERROR, item.Name + ".error");
                     using (StreamWriter sw = File.CreateText(newFilePath + ".error"))
                     {
                         // message
@@ -189,18 +190,18 @@ namespace WorkflowRunner.Service.Watching {
                 stream.Close();
 
                 // Удаляем исходный файл
-                Log.InfoFormat("Удаляем файл '{0}'", item.Name);
+                Log.InfoFormat(Messages.DELETE_FILE, item.Name);
                 this.configurationSettings.ContentProvider.DeleteItem(item);
             }
             catch (Exception e)
             {
-                Log.FatalFormat("Ошибка при перемещении файла '{0}', '{1}'", item.Name, e);
+                Log.FatalFormat(Messages.FAILED_TO_MOVE_FILE, item.Name, e);
             }
         }
 
         private void HandleWorkflow(ParsingUtils parserUtils, string nameSpace)
         {
-            Log.InfoFormat("Парсинг XML для запуска бизнес-процесса");
+            Log.InfoFormat(Messages.PARSING_XML_TO_RUN_THE_BP);
             var businessProcess = new BusinessProcess();
             var parser = new WorkflowParser(nameSpace) { Document = parserUtils.GetDocument() };
             parser.ParseTo(businessProcess);
@@ -211,15 +212,15 @@ namespace WorkflowRunner.Service.Watching {
             {
                 client.Endpoint.Address = new EndpointAddress(configurationSettings.WsWorkflowStarterUrl);
 
-                Log.InfoFormat("Запуск бизнес-процесса с токеном '{0}'", businessProcess.Token);
+                Log.InfoFormat(Messages.WORKFLOW_RUN, businessProcess.Token);
                 try
                 {
                     client.Run(businessProcess.Login, businessProcess.Password, businessProcess.Token, businessProcess.WorkflowName, businessProcess.WebData);
-                    Log.InfoFormat("Бизнес-процесс '{0}' запущен", businessProcess.WorkflowName);
+                    Log.InfoFormat(Messages.WORKFLOW_RUNNING, businessProcess.WorkflowName);
                 }
                 catch (Exception exception)
                 {
-                    Log.InfoFormat("Бизнес-процесс '{0}' не запущен: {1}", businessProcess.WorkflowName, exception.Message);
+                    Log.InfoFormat(Messages.WORKFLOW_NO_RUNNING, businessProcess.WorkflowName, exception.Message);
                     throw;
                 }
 

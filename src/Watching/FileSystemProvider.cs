@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WorkflowRunner.Service;
+using WorkflowRunner.Service.log4net;
 using log4net;
 
 namespace WorkflowRunner.Service.Watching {
@@ -51,11 +52,11 @@ namespace WorkflowRunner.Service.Watching {
             }
             catch (UnauthorizedAccessException exception)
             {
-                Log.ErrorFormat("Нет прав доступа к директории '{0}', '{1}'", watchingDirectory, exception);
+                Log.ErrorFormat(Messages.NO_ACCESS_RIGHTS_TO_THE_DIRECTORY, watchingDirectory, exception);
             }
             catch (DirectoryNotFoundException)
             {
-                Log.ErrorFormat("Директория '{0}' не найдена", watchingDirectory);
+                Log.ErrorFormat(Messages.DIRECTORY_NOT_FOUND, watchingDirectory);
             }
             catch (Exception e)
             {
@@ -67,7 +68,7 @@ namespace WorkflowRunner.Service.Watching {
 
         private static void ThrowConfigError(string configKey)
         {
-            var message = string.Format("Неверное значение ключа конфигурации '{0}' или ключ не задан в секции <appSettings>", configKey);
+            var message = string.Format(Messages.INVALID_CONFIG_KEY, configKey);
             throw new ConfigurationErrorsException(message);
         }
     }
