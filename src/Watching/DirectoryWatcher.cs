@@ -110,8 +110,8 @@ namespace WorkflowRunner.Service.Watching {
 
                     // Открытие документа
                     var parserUtils = new ParsingUtils(xdoc);
-                    var nameSpace = parserUtils.ValidateWithSchemas(Directory.GetFiles(configurationSettings.XsdDir));
-                    if (nameSpace == null)
+                    var schema = parserUtils.ValidateWithSchemas(Directory.GetFiles(configurationSettings.XsdDir));
+                    if (schema == null)
                     {
                         throw new Exception(string.Format(Messages.XML_DOCUMENT_DOES_NOT_CORRESPOND, item.Name));
                     }
@@ -119,7 +119,7 @@ namespace WorkflowRunner.Service.Watching {
                     Log.InfoFormat(Messages.FILE_IS_VALID, item.Name); // Для логов!
 
                     // Обработка файла
-                    HandleWorkflow(parserUtils, nameSpace.TargetNamespace);
+                    HandleWorkflow(parserUtils, schema.TargetNamespace);
 
                     // Если удачно то передвигаем файл в успешную папку
                     this.MoveFile(item, stream, configurationSettings.SuccessfullyDir, true, null);
