@@ -20,7 +20,7 @@ namespace WorkflowRunner.Service.Watching {
 
         public IEnumerable<IContentItem> GetItems
         {
-            get { return Items().Select(i => i); }
+            get { return Items(); }
         }
 
         public void DeleteItem(IContentItem item)
