@@ -206,9 +206,7 @@ namespace WorkflowRunner.Service.Watching {
             var parser = new WorkflowParser(nameSpace) { Document = parserUtils.GetDocument() };
             parser.ParseTo(businessProcess);
 
-            var client = new WFPWebServiceSoapClient();
-
-            try
+            using (var client = new WFPWebServiceSoapClient())
             {
                 client.Endpoint.Address = new EndpointAddress(configurationSettings.WsWorkflowStarterUrl);
 
@@ -222,14 +220,6 @@ namespace WorkflowRunner.Service.Watching {
                 {
                     Log.InfoFormat(Messages.WORKFLOW_NO_RUNNING, businessProcess.WorkflowName, exception.Message);
                     throw;
-                }
-
-            }
-            finally
-            {
-                if (client != null)
-                {
-                    ((IDisposable)client).Dispose();
                 }
             }
         }
