@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using WorkflowRunner.Service;
 using WorkflowRunner.Service.log4net;
